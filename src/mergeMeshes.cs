@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Merges every child MeshFilter's mesh into one mesh on this object, snaps its vertices to a 0.1
+/// grid and gives it a MeshCollider built from the result.
+/// </summary>
+public class mergeMeshes : MonoBehaviour {
+
+	[TextArea(3, 10)]
+	public string Note = "Read/Write Enabled must be set to true on the import settings of each mesh";
+	void Start ()
+	{
+		MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
+		CombineInstance[] combine = new CombineInstance[meshFilters.Length];
+		for (int i=0; i< meshFilters.Length; i++)
+		{
+			combine[i].mesh = meshFilters[i].sharedMesh;
+			// localToWorldMatrix bakes each child's world placement into the merged vertices, so
+			// the merged mesh only lines up when this object sits at the world origin with no
+			// rotation or scale.
+			combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
+		}
+		// GetComponentsInChildren also covers this object, so if it already has a MeshFilter,
+		// AddComponent fails and the steps after it get a null reference.
+		MeshFilter meshFilter = gameObject.AddComponent<MeshFilter>();
+		meshFilter.mesh = new Mesh();
+		meshFilter.mesh.CombineMeshes(combine);
+
+		Mesh mesh = meshFilter.mesh;
+
+		// get vertices
+		
+		var vertices = mesh.vertices;
+		
+		// loop through array of vertices, round each value
+		
+		for (var i = 0; i < vertices.Length; i++) {
+
+			float R1  = vertices[i].x;
+			// Snapping to a tenth of a unit: 1.234 becomes 12.34, rounds to 12 and ends as 1.2
+			// (within float precision), so nearby vertices of different parts land on one point.
+			R1*=10;
+			R1= Mathf.Round(R1);
+			R1*=0.1f;
+			
+			float R2  = vertices[i].y;
+			R2*=10;
+			R2= Mathf.Round(R2);
+			R2*=0.1f;
+			
+			float R3  = vertices[i].z;
+			R3*=10;
+			R3= Mathf.Round(R3);
+			R3*=0.1f;
+			
+			vertices[i] = new Vector3(R1, R2, R3);	}
+		
+		// assign array of vertices to the mesh
+		
+		mesh.vertices = vertices;
+
+
+		// Normals are rebuilt after the snap because the vertices they came from have moved.
+		meshFilter.mesh.RecalculateNormals();
+		//clears exist meshcollider
+		MeshCollider coll = gameObject.AddComponent<MeshCollider>();
+		// Clearing sharedMesh before setting it makes the collider rebuild from the new mesh.
+		coll.sharedMesh = null;
+		coll.sharedMesh = transform.GetComponent<MeshFilter>().mesh;
+	}
+
+}
