@@ -485,6 +485,7 @@ void Update () {
 	{
 		// isCompleted is static so that it is still set after the Menu scene loads.
 		isCompleted = true;
+		Time.timeScale = 1f;
 		Application.LoadLevel("Menu");
 	
 		if(Advertisement.isReady ())
