@@ -251,14 +251,12 @@ void Update () {
 		PlayerPrefs.SetInt("TotalCoins", Coins);
 		PlayerPrefs.Save ();
 	
-	// Health at exactly 5 makes both the loss check and the win check pass when no enemies are
-	// left; the win sets PanelNo to 2 after 2.5 s, overwriting the 3.
 	if(health <= 5)
 		{
 		PanelNo=3;
 		}
 
-	if(health >=5 && TotalEnemy==0)
+	if(health >5 && TotalEnemy==0)
 		{
 		// This runs every frame while the win condition holds, starting a new Complete coroutine
 		// and rewriting the unlock key each time.

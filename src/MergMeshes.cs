@@ -18,8 +18,8 @@ public class MergMeshes : MonoBehaviour
 				while (i < meshFilters.Length) 
 				{
 						combine[i].mesh = meshFilters[i].sharedMesh;
-						// The world matrix bakes each child's position into the combined mesh.
-						combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
+						// Each child's placement relative to this object is baked into the combined mesh.
+						combine[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;
 						meshFilters[i].gameObject.active  = false;
  
 						i++;

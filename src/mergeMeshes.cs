@@ -15,14 +15,12 @@ public class mergeMeshes : MonoBehaviour {
 		for (int i=0; i< meshFilters.Length; i++)
 		{
 			combine[i].mesh = meshFilters[i].sharedMesh;
-			// localToWorldMatrix bakes each child's world placement into the merged vertices, so
-			// the merged mesh only lines up when this object sits at the world origin with no
-			// rotation or scale.
-			combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
+			// Each child's placement relative to this object is baked into the merged vertices.
+			combine[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;
 		}
-		// GetComponentsInChildren also covers this object, so if it already has a MeshFilter,
-		// AddComponent fails and the steps after it get a null reference.
-		MeshFilter meshFilter = gameObject.AddComponent<MeshFilter>();
+		// A MeshFilter that this object already has is used, as a second one can't be added.
+		MeshFilter meshFilter = GetComponent<MeshFilter>();
+		if (meshFilter == null) meshFilter = gameObject.AddComponent<MeshFilter>();
 		meshFilter.mesh = new Mesh();
 		meshFilter.mesh.CombineMeshes(combine);
 

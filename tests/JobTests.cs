@@ -291,7 +291,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void HealthOfFiveWithNoEnemyLeftIsALossThatStillUnlocks () {
+	public void HealthOfFiveWithNoEnemyLeftIsALossThatUnlocksNothing () {
 		MenuManager.SceneOneLevelNo = 1;
 		Open ("scene1");
 		Get<HealthText> ("HealthText(Clone)").healthGui = 5;
@@ -299,7 +299,7 @@ public class JobTests : IDisposable {
 		Run (4);
 		Assert.Equal (new[] { "GameOverPanel" }, Shown ("PausePanel", "LevelCompletPanel", "GameOverPanel"));
 		Assert.Equal (0, Time.timeScale);
-		Assert.Equal ("S1L2=1", Saved ("S1L2"));
+		Assert.Null (Saved ("S1L2"));
 	}
 
 	[Fact]
@@ -455,6 +455,12 @@ public class JobTests : IDisposable {
 		Assert.Equal (new[] { 0, 1, 2, 3, 4, 5 }, merged.triangles);
 		Assert.True (Object ("MergMeshes").activeSelf);
 		Assert.False (Object ("MergMeshesPart1").activeSelf || Object ("MergMeshesPart2").activeSelf);
+
+		// Raised to the parts' height, the merged mesh lies at its own height.
+		Engine.Open (prefs, "scene1");
+		Object ("MergMeshes").transform.position = new Vector3 (0, 0.5f, 0);
+		Engine.Frame ();
+		Assert.Equal (new float[6], Get<MeshFilter> ("MergMeshes").mesh.vertices.Select (v => v.y));
 	}
 
 	[Fact]
@@ -466,6 +472,15 @@ public class JobTests : IDisposable {
 		Assert.Equal (expected.Length, actual.Length);
 		Assert.All (expected.Zip (actual), pair => Assert.Equal (pair.First, pair.Second, 4));
 		Assert.All (merged.normals, n => Assert.Equal (new Vector3 (0, 1, 0), n));
+		Assert.Same (merged, Get<MeshCollider> ("mergeMeshes").sharedMesh);
+
+		// With a MeshFilter of its own and raised to the parts' height.
+		Engine.Open (prefs, "scene1");
+		Object ("mergeMeshes").AddComponent<MeshFilter> ().mesh = new Mesh ();
+		Object ("mergeMeshes").transform.position = new Vector3 (0, 0.5f, 0);
+		Engine.Frame ();
+		merged = Get<MeshFilter> ("mergeMeshes").mesh;
+		Assert.Equal (new float[6], merged.vertices.Select (v => v.y));
 		Assert.Same (merged, Get<MeshCollider> ("mergeMeshes").sharedMesh);
 	}
 

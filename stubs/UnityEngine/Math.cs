@@ -44,6 +44,10 @@ namespace UnityEngine {
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
+		public static float Dot (Vector3 a, Vector3 b) {
+			return a.x * b.x + a.y * b.y + a.z * b.z;
+		}
+
 		public override string ToString () {
 			return string.Format (CultureInfo.InvariantCulture, "({0}, {1}, {2})", x, y, z);
 		}
@@ -112,6 +116,32 @@ namespace UnityEngine {
 
 		public Vector3 MultiplyPoint3x4 (Vector3 point) {
 			return right * point.x + up * point.y + forward * point.z + translation;
+		}
+
+		/// <summary>
+		/// The rows of the inverse's turning part are the cross products of its columns over the determinant.
+		/// </summary>
+		public Matrix4x4 inverse {
+			get {
+				Vector3 a = Vector3.Cross (up, forward), b = Vector3.Cross (forward, right), c = Vector3.Cross (right, up);
+				float det = Vector3.Dot (right, a);
+				Matrix4x4 m = new Matrix4x4 {
+					right = new Vector3 (a.x, b.x, c.x) * (1 / det),
+					up = new Vector3 (a.y, b.y, c.y) * (1 / det),
+					forward = new Vector3 (a.z, b.z, c.z) * (1 / det)
+				};
+				m.translation = m.MultiplyPoint3x4 (translation) * -1;
+				return m;
+			}
+		}
+
+		public static Matrix4x4 operator * (Matrix4x4 a, Matrix4x4 b) {
+			return new Matrix4x4 {
+				right = a.MultiplyPoint3x4 (b.right) - a.translation,
+				up = a.MultiplyPoint3x4 (b.up) - a.translation,
+				forward = a.MultiplyPoint3x4 (b.forward) - a.translation,
+				translation = a.MultiplyPoint3x4 (b.translation)
+			};
 		}
 	}
 

@@ -92,8 +92,13 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// Adds the components that [RequireComponent] names and the object lacks before the asked one.
+		/// An object holds one MeshFilter and one MeshRenderer at most: adding another gives null.
 		/// </summary>
 		public Component AddComponent (Type componentType) {
+			if ((componentType == typeof(MeshFilter) || componentType == typeof(MeshRenderer)) && components.Any (componentType.IsInstanceOfType)) {
+				Debug.Log ("Can't add a second " + componentType.Name + " to " + name);
+				return null;
+			}
 			foreach (RequireComponent required in componentType.GetCustomAttributes<RequireComponent> (true)) {
 				if (!components.Any (required.type.IsInstanceOfType)) {
 					AddComponent (required.type);
@@ -186,6 +191,10 @@ namespace UnityEngine {
 
 		public Matrix4x4 localToWorldMatrix {
 			get { return Matrix4x4.TRS (position, rotation, lossyScale); }
+		}
+
+		public Matrix4x4 worldToLocalMatrix {
+			get { return localToWorldMatrix.inverse; }
 		}
 
 		Vector3 lossyScale {
