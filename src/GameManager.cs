@@ -35,11 +35,6 @@ public class GameManager : MonoBehaviour {
 	/// this value every frame.
 	/// </summary>
 	public int PanelNo;
-	
-	public GameManager ()
-	{
-	}
-
 
 	void Start () {
 	
@@ -66,7 +61,7 @@ public class GameManager : MonoBehaviour {
 		// Ten spawn points, found by the names Spawnpoint1 to Spawnpoint10; a level with
 		// TotalEnemy N uses the first N, so each of them must exist in the scene.
 		Spawnpoints = new GameObject[10];
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i < Spawnpoints.Length; i++) {
 						Spawnpoints [i] = GameObject.Find ("Spawnpoint" + (i + 1));
 				}
 
@@ -74,17 +69,17 @@ public class GameManager : MonoBehaviour {
 		// When SoundOn is neither "True" nor "False", as on first run, listeners and volume are
 		// left as the scene set them.
 		if (PlayerPrefs.GetString ("SoundOn") == "True") {
-						AudioListener[] s = FindObjectsOfType (typeof(AudioListener)) as AudioListener[];
+						AudioListener[] listeners = FindObjectsOfType (typeof(AudioListener)) as AudioListener[];
 			
-						foreach (AudioListener Si in s) {
+						foreach (AudioListener listener in listeners) {
 
-								Si.enabled = true;
+								listener.enabled = true;
 						}
 
 				} else if (PlayerPrefs.GetString ("SoundOn") == "False") {
-						AudioListener[] s = FindObjectsOfType (typeof(AudioListener)) as AudioListener[];
-						foreach (AudioListener Si in s) {
-								Si.enabled = false;
+						AudioListener[] listeners = FindObjectsOfType (typeof(AudioListener)) as AudioListener[];
+						foreach (AudioListener listener in listeners) {
+								listener.enabled = false;
 						}
 						gameObject.GetComponent<AudioSource>().volume = 0;
 
