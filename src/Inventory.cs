@@ -81,7 +81,7 @@ public class Inventory : MonoBehaviour {
         // Replaces any inspector array; the scene must hold active objects named Gun1 to Gun7 or
         // the SetActive call throws on a null entry.
         Guns = new GameObject[7];
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < Guns.Length; i++)
         {
             Guns[i] = GameObject.Find("Gun" + (i + 1));
             Guns[i].gameObject.SetActive(false);
@@ -368,15 +368,12 @@ public class Inventory : MonoBehaviour {
             if (Coins < 100)
             {
                 Opps.gameObject.SetActive(true);
-                StartCoroutine(WaitAndPrint(1.0f));
+                StartCoroutine(HideOppsAfter(1.0f));
             }
             else if (Coins >= 100)
             {
-                int MinusCoins = PlayerPrefs.GetInt("TotalCoins");
-                // Example: 250 saved coins minus 100 leaves 150; the check above keeps the total
-                // from going below zero.
-                int TotalAminus = MinusCoins - 100;
-                PlayerPrefs.SetInt("TotalCoins", TotalAminus);
+                // The check above keeps the total from going below zero.
+                PlayerPrefs.SetInt("TotalCoins", Coins - 100);
                 PlayerPrefs.SetInt("ShortGun",1);
             }
         }
@@ -387,13 +384,11 @@ public class Inventory : MonoBehaviour {
             if (Coins < 200)
             {
                 Opps.gameObject.SetActive(true);
-                StartCoroutine(WaitAndPrint(1.0f));
+                StartCoroutine(HideOppsAfter(1.0f));
             }
             else if (Coins >= 200)
             {
-                int MinusCoins = PlayerPrefs.GetInt("TotalCoins");
-                int TotalAminus = MinusCoins - 200;
-                PlayerPrefs.SetInt("TotalCoins", TotalAminus);
+                PlayerPrefs.SetInt("TotalCoins", Coins - 200);
                 PlayerPrefs.SetInt("MP5", 1);
             }
         }
@@ -405,13 +400,11 @@ public class Inventory : MonoBehaviour {
             if (Coins < 400)
             {
                 Opps.gameObject.SetActive(true);
-                StartCoroutine(WaitAndPrint(1.0f));
+                StartCoroutine(HideOppsAfter(1.0f));
             }
             else if (Coins >= 400)
             {
-                int MinusCoins = PlayerPrefs.GetInt("TotalCoins");
-                int TotalAminus = MinusCoins - 400;
-                PlayerPrefs.SetInt("TotalCoins", TotalAminus);
+                PlayerPrefs.SetInt("TotalCoins", Coins - 400);
                 PlayerPrefs.SetInt("AK47", 1);
             }
         }
@@ -422,13 +415,11 @@ public class Inventory : MonoBehaviour {
             if (Coins < 500)
             {
                 Opps.gameObject.SetActive(true);
-                StartCoroutine(WaitAndPrint(1.0f));
+                StartCoroutine(HideOppsAfter(1.0f));
             }
             else if (Coins >= 500)
             {
-                int MinusCoins = PlayerPrefs.GetInt("TotalCoins");
-                int TotalAminus = MinusCoins - 500;
-                PlayerPrefs.SetInt("TotalCoins", TotalAminus);
+                PlayerPrefs.SetInt("TotalCoins", Coins - 500);
                 PlayerPrefs.SetInt("P4", 1);
             }
         }
@@ -439,13 +430,11 @@ public class Inventory : MonoBehaviour {
             if (Coins < 600)
             {
                 Opps.gameObject.SetActive(true);
-                StartCoroutine(WaitAndPrint(1.0f));
+                StartCoroutine(HideOppsAfter(1.0f));
             }
             else if (Coins >= 600)
             {
-                int MinusCoins = PlayerPrefs.GetInt("TotalCoins");
-                int TotalAminus = MinusCoins - 600;
-                PlayerPrefs.SetInt("TotalCoins", TotalAminus);
+                PlayerPrefs.SetInt("TotalCoins", Coins - 600);
                 PlayerPrefs.SetInt("Sniper", 1);
             }
         }
@@ -456,13 +445,11 @@ public class Inventory : MonoBehaviour {
             if (Coins < 700)
             {
                 Opps.gameObject.SetActive(true);
-                StartCoroutine(WaitAndPrint(1.0f));
+                StartCoroutine(HideOppsAfter(1.0f));
             }
             else if (Coins >= 700)
             {
-                int MinusCoins = PlayerPrefs.GetInt("TotalCoins");
-                int TotalAminus = MinusCoins - 700;
-                PlayerPrefs.SetInt("TotalCoins", TotalAminus);
+                PlayerPrefs.SetInt("TotalCoins", Coins - 700);
                 PlayerPrefs.SetInt("M9", 1);
             }
         }
@@ -472,7 +459,7 @@ public class Inventory : MonoBehaviour {
     /// Hides the notice after the delay; several quick failed taps start overlapping timers, and
     /// the first one to finish hides it.
     /// </summary>
-    IEnumerator WaitAndPrint(float waitTime)
+    IEnumerator HideOppsAfter(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         Opps.gameObject.SetActive(false);
