@@ -34,24 +34,24 @@ public class mergeMeshes : MonoBehaviour {
 		
 		for (var i = 0; i < vertices.Length; i++) {
 
-			float R1  = vertices[i].x;
+			float x  = vertices[i].x;
 			// Snapping to a tenth of a unit: 1.234 becomes 12.34, rounds to 12 and ends as 1.2
 			// (within float precision), so nearby vertices of different parts land on one point.
-			R1*=10;
-			R1= Mathf.Round(R1);
-			R1*=0.1f;
+			x*=10;
+			x= Mathf.Round(x);
+			x*=0.1f;
 			
-			float R2  = vertices[i].y;
-			R2*=10;
-			R2= Mathf.Round(R2);
-			R2*=0.1f;
+			float y  = vertices[i].y;
+			y*=10;
+			y= Mathf.Round(y);
+			y*=0.1f;
 			
-			float R3  = vertices[i].z;
-			R3*=10;
-			R3= Mathf.Round(R3);
-			R3*=0.1f;
+			float z  = vertices[i].z;
+			z*=10;
+			z= Mathf.Round(z);
+			z*=0.1f;
 			
-			vertices[i] = new Vector3(R1, R2, R3);	}
+			vertices[i] = new Vector3(x, y, z);	}
 		
 		// assign array of vertices to the mesh
 		
