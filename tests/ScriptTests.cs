@@ -9,10 +9,10 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// One short test a job of JOBS.md, then the rules the jobs rest on, each driving the scripts through
-/// the scenes that the example builds, on a fresh prefs file.
+/// One short test for each thing the scripts do, then the rules they rest on, each driving them
+/// through the scenes that the example builds, on a fresh prefs file.
 /// </summary>
-public class JobTests : IDisposable {
+public class ScriptTests : IDisposable {
 
 	static readonly string[] MenuPanels = { "MenuPanel", "MusicPanel", "ScenesPanel", "SceneOnePanel", "EscapePanel" };
 
@@ -20,7 +20,7 @@ public class JobTests : IDisposable {
 	readonly StringWriter console = new StringWriter ();
 	readonly TextWriter standardOut = Console.Out;
 
-	public JobTests () {
+	public ScriptTests () {
 		Console.SetOut (console);
 		GameManager.isCompleted = false;
 		GameManager.Coins = 0;
